@@ -29,7 +29,7 @@ namespace dalreTec
 	/// The int argument carries a project ID: the current one for edit, delete, change, timesheet
 	/// and common, the chosen document item's ID for document change, and always 0 for new.
 	/// </summary>
-	public delegate void OutlookBar_MenuClick_EventHandler(int param1);
+	public delegate void OutlookBar_MenuClick_EventHandler(int projectID);
 	public delegate void OutlookBar_StatusBarUpdate_EventHandler(string theMessageHelp);
 
   /// <summary>
