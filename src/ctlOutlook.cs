@@ -489,21 +489,21 @@ namespace dalreTec
       string projectName = "";
       int iSelectIndex = 0;
       bool bProjectSelected = false;
-      bool bActive = false;
+      bool bComplete = false;
 
       if (mdtProjectNames != null && grpProjects != null)
       {
         try
         {
           grpProjects.Items.Clear();
-          foreach (System.Data.DataRow projectRow0 in mdtProjectNames.Rows)
+          foreach (System.Data.DataRow projectRow in mdtProjectNames.Rows)
           {
-            projectName = projectRow0[1].ToString();
-            projectID = StringFunctions.GetInteger(projectRow0[0].ToString());
+            projectName = projectRow[1].ToString();
+            projectID = StringFunctions.GetInteger(projectRow[0].ToString());
             // A true value in column 2 picks the complete-project image.
-            bActive = StringFunctions.GetBoolean(projectRow0[2].ToString());
+            bComplete = StringFunctions.GetBoolean(projectRow[2].ToString());
 
-            if (bActive)
+            if (bComplete)
               grpProjects.Items.Add(projectName, (int)ImageListOutlook.ProjectComplete);
             else
               grpProjects.Items.Add(projectName, (int)ImageListOutlook.Project);
@@ -584,10 +584,10 @@ namespace dalreTec
         try
         {
           grpDocuments.Items.Clear();
-          foreach (System.Data.DataRow projectRow0 in mdtProjectNames.Rows)
+          foreach (System.Data.DataRow projectRow in mdtProjectNames.Rows)
           {
-            projectName = projectRow0[1].ToString();
-            projectID = StringFunctions.GetInteger(projectRow0[0].ToString());
+            projectName = projectRow[1].ToString();
+            projectID = StringFunctions.GetInteger(projectRow[0].ToString());
 
             grpDocuments.Items.Add(projectName, (int)ImageListOutlook.Project);
             grpDocuments.Items[iSelectIndex].Tag = projectID;
