@@ -385,8 +385,7 @@ namespace dalreTec
       // add this context menu  to the Outlook Bar popup menu
       this.smartOutlookShortcutBar1.ContextMenuStrip = outlookBarContextMenu;
 
-      // A security level of 50 or more enables Edit, New and Delete; the shown code never disables
-      // Refresh.
+      // A security level of 50 or more enables Edit, New and Delete; Refresh stays enabled.
       if (AppResource.SECURITY_UID >= 50)
       {
         isEnabled = true;
